@@ -1,0 +1,9 @@
+namespace Alsafen.Data
+{
+	public class AccountNotFoundException : System.Exception
+	{
+		public AccountNotFoundException()
+		{
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace Alsafen.Data.QueryBuilder
+{
+	public class EqualWhereConstraint : WhereConstraint
+	{
+		public EqualWhereConstraint(string columnName, string value)
+			: base(columnName, value)
+		{
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace Alsafen.FFmpegWrapper.Data
+{
+    public enum StreamType
+    {
+        Audio,
+        Video
+    }
+}

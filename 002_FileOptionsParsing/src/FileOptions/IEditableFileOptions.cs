@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using Alsafen.FFmpegWrapper.Options;
+
+namespace Alsafen.FFmpegWrapper.FileOptions
+{
+    public interface IEditableFileOptions<T> : IFileOptions<T>, IEnumerable<T> where T : class, IOption
+    {
+        void Add(T option);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Alsafen.FFmpegWrapper.Options.General
+{
+    public sealed class ExitOnErrorOption : Option, IOutputOption
+    {
+        public ExitOnErrorOption() : base("xerror") { }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Alsafen.FFmpegWrapper.Options.General
+{
+    public sealed class OverwriteOutputFileOption : Option, IOutputOption
+    {
+        public OverwriteOutputFileOption() : base("y") { }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Alsafen.FFmpegWrapper.Options.Video
+{
+    public sealed class NoVideoOption : Option, IOutputOption
+    {
+        public NoVideoOption() : base("vn") { }
+    }
+}
