@@ -7,4 +7,12 @@ namespace Alsafen.FFmpegWrapper.FileOptions
     {
         void Add(T option);
     }
+
+    public interface IEditableOutputFileOptions : IOutputFileOptions, IEditableFileOptions<IOutputOption>
+    {
+    }
+
+    public interface IEditableInputFileOptions : IInputFileOptions, IEditableFileOptions<IInputOption>
+    {
+    }
 }

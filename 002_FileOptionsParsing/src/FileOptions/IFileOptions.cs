@@ -14,4 +14,8 @@ namespace Alsafen.FFmpegWrapper.FileOptions
     {
         string FileTypePrefix { get; }
     }
+
+    public interface IOutputFileOptions : IFileOptions<IOutputOption>
+    {
+    }
 }

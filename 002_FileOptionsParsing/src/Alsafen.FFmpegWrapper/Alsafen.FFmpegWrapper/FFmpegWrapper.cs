@@ -288,6 +288,9 @@ namespace Alsafen.FFmpegWrapper
 
                     _WaitForFFmpeg.WaitOne();
 
+                    if (_FFmpegException == null)
+                        ffmpegProcess.WaitForExit();
+
                     if (_FFmpegException != null && !WaitForOutput(ffmpegProcess, 5000))
                     {
                         ffmpegProcess.StandardInput.Write("q");

@@ -134,7 +134,10 @@ namespace Alsafen.FFmpegWrapper.Parsing
 			foreach (var parser in _Parsers)
 			{
 				if (parser.TryParse(output))
+				{
+					_PosibleMultilineParser = parser.IsMultilinePosible ? parser : null;
 					return true;
+				}
 			}
 
 			// When it is not parsed until now try the one line data parsers

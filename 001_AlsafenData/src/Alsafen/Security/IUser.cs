@@ -1,0 +1,9 @@
+namespace Alsafen.Security
+{
+	/// <summary>
+	/// The user of an authenticated session.
+	/// </summary>
+	public interface IUser
+	{
+	}
+}

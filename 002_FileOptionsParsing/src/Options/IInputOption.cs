@@ -1,0 +1,6 @@
+namespace Alsafen.FFmpegWrapper.Options
+{
+    public interface IInputOption : IOption
+    {
+    }
+}
