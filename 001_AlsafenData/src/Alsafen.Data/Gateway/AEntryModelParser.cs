@@ -27,10 +27,8 @@ namespace Alsafen.Data.Gateway
 				{
 					field.SetValue(entryModel, Convert.ChangeType(dataRow[column], field.FieldType));
 				}
-				catch (Exception ex)
+				catch (Exception)
 				{
-					if (!(ex is InvalidCastException || ex is FormatException || ex is OverflowException))
-						throw;
 					throw new ColumnValueParseException(string.Format("The value of column {0} can not be parsed as {1}", column.ColumnName, field.FieldType.Name));
 				}
 			}
