@@ -10,7 +10,7 @@ using Wrapper = Alsafen.FFmpegWrapper.FFmpegWrapper;
 namespace Alsafen.Tests
 {
     /// <summary>
-    /// FFmpegWrapper.Execute through stubs/ffmpeg on a short clip made with ffmpeg's lavfi test source.
+    /// FFmpegWrapper.Execute through stubs/ffmpeg on a short Matroska clip made with ffmpeg's lavfi test source.
     /// </summary>
     public class FFmpegRunTests : IDisposable
     {
@@ -20,7 +20,7 @@ namespace Alsafen.Tests
         {
             Directory.CreateDirectory(_Directory);
             var make = Process.Start(new ProcessStartInfo("ffmpeg",
-                "-loglevel error -f lavfi -i testsrc=duration=2:size=160x120:rate=25 -f lavfi -i sine=duration=2 -shortest clip.avi")
+                "-loglevel error -f lavfi -i testsrc=duration=2:size=160x120:rate=25 -f lavfi -i sine=duration=2 -shortest clip.mkv")
                 { WorkingDirectory = _Directory, UseShellExecute = false });
             make.WaitForExit();
         }
@@ -48,7 +48,7 @@ namespace Alsafen.Tests
             var output = new OutputFileOptions { FilePath = "out.avi" };
             output.Add(new ContainerFormatOption(ContainerFormat.AudioVideoInterleave));
 
-            using (var wrapper = CreateWrapper("clip.avi", output))
+            using (var wrapper = CreateWrapper("clip.mkv", output))
             {
                 wrapper.Execute();
 
@@ -57,13 +57,15 @@ namespace Alsafen.Tests
                 Assert.Contains("libavcodec", wrapper.FFmpegData.Libraries.Keys);
 
                 var input = wrapper.MediaData.Inputs[0];
-                Assert.Equal("clip.avi", input.Path);
+                Assert.Equal("clip.mkv", input.Path);
                 Assert.True(input.Duration >= TimeSpan.FromSeconds(2));
                 Assert.Equal(StreamType.Video, input.Streams[0].Type);
                 Assert.Equal(StreamType.Audio, input.Streams[1].Type);
 
                 var outputData = wrapper.MediaData.Outputs[0];
                 Assert.Equal("out.avi", outputData.Path);
+                Assert.Equal(StreamType.Video, outputData.Streams[0].Type);
+                Assert.Equal(StreamType.Audio, outputData.Streams[1].Type);
                 Assert.Same(outputData.Streams[0], input.Streams[0].Mapping);
                 Assert.Same(outputData.Streams[1], input.Streams[1].Mapping);
                 Assert.True(wrapper.MediaData.OutputResult.VideoSize > 0);
@@ -82,7 +84,7 @@ namespace Alsafen.Tests
         public void ExistingOutputWithoutOverwriteThrowsIOException()
         {
             File.WriteAllText(Path.Combine(_Directory, "exists.avi"), "");
-            using (var wrapper = CreateWrapper("clip.avi", new OutputFileOptions { FilePath = "exists.avi" }))
+            using (var wrapper = CreateWrapper("clip.mkv", new OutputFileOptions { FilePath = "exists.avi" }))
                 Assert.Throws<IOException>(() => wrapper.Execute());
         }
     }
