@@ -81,6 +81,21 @@ namespace Alsafen.Tests
         }
 
         [Fact]
+        public void RunAfterAFailedRunGivesItsOwnResult()
+        {
+            using (var wrapper = CreateWrapper("later.mkv", new OutputFileOptions { FilePath = "out.avi" }))
+            {
+                Assert.Throws<FileNotFoundException>(() => wrapper.Execute());
+
+                File.Copy(Path.Combine(_Directory, "clip.mkv"), Path.Combine(_Directory, "later.mkv"));
+                wrapper.Execute();
+
+                Assert.True(File.Exists(Path.Combine(_Directory, "out.avi")));
+                Assert.Equal("later.mkv", wrapper.MediaData.Inputs[0].Path);
+            }
+        }
+
+        [Fact]
         public void ExistingOutputWithoutOverwriteThrowsIOException()
         {
             File.WriteAllText(Path.Combine(_Directory, "exists.avi"), "");

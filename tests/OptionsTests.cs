@@ -102,6 +102,7 @@ namespace Alsafen.Tests
             Assert.Equal("-acodec libmp3lame", new AudioCodecOption(AudioCodec.MPEG1AudioLayer3).OptionString);
             Assert.Equal("-acodec mp3", new AudioCodecOption(AudioCodec.MPEG1AudioLayer3, true).OptionString);
             Assert.Equal("-f mp4", new ContainerFormatOption(ContainerFormat.MPEG4Part14).OptionString);
+            Assert.Equal("-f matroska", new ContainerFormatOption(ContainerFormat.Matroska).OptionString);
             Assert.Equal("-f avi", new ContainerFormatOption(ContainerFormat.AudioVideoInterleave) { IsInputVideo = true }.OptionString);
             Assert.Throws<NotImplementedException>(() => new ContainerFormatOption(ContainerFormat.MPEG4Part14) { IsInputVideo = true }.OptionString);
             Assert.Throws<NotImplementedException>(() => new ContainerFormatOption(ContainerFormat.IpodMPEG4Part14) { IsInputVideo = true }.OptionString);

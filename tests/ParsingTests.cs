@@ -108,6 +108,21 @@ namespace Alsafen.Tests
         }
 
         [Fact]
+        public void InputStreamsWithHexadecimalIds()
+        {
+            Parse("Input #0, mpeg, from 'in.mpg':",
+                "  Duration: 00:00:03.01, start: 0.529089, bitrate: 783 kb/s",
+                "    Stream #0.0[0x1e0]: Video: mpeg2video, yuv420p, 320x240 [SAR 1:1 DAR 4:3], 25 tbr, 90k tbn",
+                "    Stream #0.1[0x1c0]: Audio: mp2, 44100 Hz, mono, s16, 384 kb/s");
+
+            var input = _Container.MediaData.Inputs[0];
+            Assert.Equal("[0x1e0]", input.Streams[0].Name);
+            Assert.Equal(StreamType.Video, input.Streams[0].Type);
+            Assert.Equal("mp2, 44100 Hz, mono, s16, 384 kb/s", input.Streams[1].Data);
+            Assert.Empty(_Unparsed);
+        }
+
+        [Fact]
         public void ProgressWithoutTimeAndResultWithoutOverhead()
         {
             Parse("frame=    0 fps=  0 q=0.0 size=      -0kB time=10000000000.00 bitrate=  -0.0kbits/s",

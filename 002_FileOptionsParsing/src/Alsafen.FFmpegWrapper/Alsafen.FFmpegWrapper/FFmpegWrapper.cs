@@ -268,6 +268,10 @@ namespace Alsafen.FFmpegWrapper
         /// </summary>
         public void Execute()
         {
+            // A run starts without the error and the exit signal that an earlier run left.
+            _FFmpegException = null;
+            _WaitForFFmpeg.Reset();
+
             using (var ffmpegProcess = new Process())
             {
                 InitializeProcess(ffmpegProcess,

@@ -31,7 +31,7 @@ namespace Alsafen.FFmpegWrapper.Options.General
                     return "avi";
 
                 case ContainerFormat.Matroska:
-                    return "mkv";
+                    return "matroska";
 
                 case ContainerFormat.MPEG1AudioLayer3:
                     return "mp3";

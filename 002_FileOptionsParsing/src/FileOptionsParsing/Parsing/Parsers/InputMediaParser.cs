@@ -19,7 +19,7 @@ namespace Alsafen.FFmpegWrapper.Parsing
 
         private const string SEARCH_DURATION = @"^  Duration: (\d\d:\d\d:\d\d\.\d\d), start: (.*), bitrate: (.*) kb/s$";
         private const string SEARCH_PROGRAM = @"^  Program (\d+) *$";
-        private const string SEARCH_STREAM = @"^    Stream #\d+\.(\d+)(\[0x\d+\]|\(\w+\))?: (Audio|Video): (.*)$";
+        private const string SEARCH_STREAM = @"^    Stream #\d+\.(\d+)(\[0x[0-9a-f]+\]|\(\w+\))?: (Audio|Video): (.*)$";
         #endregion
 
         #region Variables
