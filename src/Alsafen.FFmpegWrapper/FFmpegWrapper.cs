@@ -350,11 +350,11 @@ namespace Alsafen.FFmpegWrapper
                                            ffmpegProcess.WaitForExit();
                                        };
 
-            IAsyncResult asyncll = wrappedAction.BeginInvoke(null, null);
+            IAsyncResult asyncResult = wrappedAction.BeginInvoke(null, null);
 
-            if (asyncll.AsyncWaitHandle.WaitOne(waitForOutputTime))
+            if (asyncResult.AsyncWaitHandle.WaitOne(waitForOutputTime))
             {
-                wrappedAction.EndInvoke(asyncll);
+                wrappedAction.EndInvoke(asyncResult);
                 return true;
             }
             else

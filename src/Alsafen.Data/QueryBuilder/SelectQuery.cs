@@ -27,9 +27,9 @@ namespace Alsafen.Data.QueryBuilder
 				{
 					int index = 0;
 					selectString = "";
-					foreach (string clumn in SelectColumns)
+					foreach (string column in SelectColumns)
 					{
-						selectString += (index == 0 ? clumn : "," + clumn);
+						selectString += (index == 0 ? column : "," + column);
 						index++;
 					}
 				}

@@ -6,7 +6,7 @@ using Alsafen.FFmpegWrapper.Data;
 namespace Alsafen.FFmpegWrapper.Parsing
 {
     /// <summary>
-    /// Parses the progress report/note during execution (for the foobar: frame= 1266 fps= 28 q=59.0 L size= 142493kB time=50.52 bitrate=23102.8kbits/s dup=0 drop=0).
+    /// Parses the progress report/note during execution (for example: frame= 1266 fps= 28 q=59.0 L size= 142493kB time=50.52 bitrate=23102.8kbits/s dup=0 drop=0).
     /// Events will be fired with the data if a match is found.
     /// </summary>
     public class ProgressParser : ADataSingleParser<ProgressData>

@@ -46,12 +46,12 @@ namespace Alsafen.FFmpegWrapper.Options.Video
 		/// <summary>
 		/// Initializes a new instance of the <see cref="VideoPresetOption"/> class.
 		/// </summary>
-		/// <param name="pass">The preset name.
+		/// <param name="preset">The preset name.
 		/// </param>
-		public VideoPresetOption(string pass)
+		public VideoPresetOption(string preset)
 			: base("vpre")
 		{
-			Value = pass;
+			Value = preset;
 		}
 	}
 }
