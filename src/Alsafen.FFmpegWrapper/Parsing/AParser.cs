@@ -47,11 +47,7 @@ namespace Alsafen.FFmpegWrapper.Parsing
 		/// <returns>Resukt of de regular expression machine</returns>
 		protected Match TryParse(string output, string parseString)
 		{
-			var regex = new Regex(parseString);
-
-			var result = regex.Match(output);
-
-			return result;
+			return new Regex(parseString).Match(output);
 		}
 
 		/// <summary>

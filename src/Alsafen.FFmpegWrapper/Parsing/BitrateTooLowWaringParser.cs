@@ -28,11 +28,7 @@ namespace Alsafen.FFmpegWrapper.Parsing
 		/// </summary>
 		protected override WarningData GetObject(GroupCollection groups)
 		{
-			var warningMessage = "Bitrate is set too low";
-
-			var warning = new WarningData(warningMessage);
-
-			return warning;
+			return new WarningData("Bitrate is set too low");
 		}
 
 		#endregion ASingleParser<WarningData> Members

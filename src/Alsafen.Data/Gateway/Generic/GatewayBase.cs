@@ -59,7 +59,7 @@ namespace Alsafen.Data.Gateway.Generic
         {
             List<EntryModel> results = new List<EntryModel>();
             SelectQuery query = new SelectQuery(TableName, whereConstraints);
-            DataTable resultsTable = Connector.ExecuteQuery((string)(QueryBase)query).Tables[0];
+            DataTable resultsTable = Connector.ExecuteQuery((string)query).Tables[0];
             foreach (DataRow dataRow in resultsTable.Rows)
             {
                 results.Add(ParseEntryModel(dataRow));
@@ -76,8 +76,7 @@ namespace Alsafen.Data.Gateway.Generic
             if (!isDataTableValid)
                 throw new Exception("Cannot parse this DataTable as a scalar result as it does not have exactly one row and one column");
 
-            object resultObject = dataTable.Rows[0][0];
-            return Convert.ToBoolean(resultObject);
+            return Convert.ToBoolean(dataTable.Rows[0][0]);
         }
         protected List<EntryModel> GetMultipleEntryModels(string storedProcedureName, params NameValue[] parameters)
         {
@@ -97,8 +96,7 @@ namespace Alsafen.Data.Gateway.Generic
             }
             else if (entryModelsDataSet.Tables.Count > 1)
             {
-                List<EntryModel> entryModels = new List<EntryModel>();
-                return entryModels;
+                return new List<EntryModel>();
             }
 
             return null;

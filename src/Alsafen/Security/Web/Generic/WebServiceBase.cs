@@ -15,7 +15,7 @@ namespace Alsafen.Security.Web.Generic
 	{
 		protected static T AuthenticateSession(string sessionID)
 		{
-			return (T)(object)SessionManagement.Get(sessionID);
+			return (T)SessionManagement.Get(sessionID);
 		}
 
 		protected T AuthenticateSession()
