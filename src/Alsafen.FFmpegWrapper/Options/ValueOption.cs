@@ -35,7 +35,7 @@ namespace Alsafen.FFmpegWrapper.Options
 		{
 			get
 			{
-				return base.OptionString + " " + ValueString;
+				return base.OptionString + SPACE + ValueString;
 			}
 		}
 

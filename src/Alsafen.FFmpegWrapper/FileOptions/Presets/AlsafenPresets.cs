@@ -28,7 +28,7 @@ namespace Alsafen.FFmpegWrapper.FileOptions.Presets
             output.Add(new NoAudioOption());
             ApplyHighQualityPreset(output, videoBitrate);
             output.Add(new OverwriteOutputFileOption());
-            output.FilePath = "NUL";
+            output.FilePath = OutputFileOptions.NO_FILE_OUTPUT;
         }
 
         public static void ApplyHighQualitySecondPassPreset(IEditableOutputFileOptions output, uint videoBitrate, uint audioBitrate, uint width, uint height)

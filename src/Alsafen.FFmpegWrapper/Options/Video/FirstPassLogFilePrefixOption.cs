@@ -26,7 +26,7 @@ namespace Alsafen.FFmpegWrapper.Options.Video
 
         public override string ValueString
         {
-            get { return "\"" + base.ValueString + "\""; }
+            get { return QUOTE + base.ValueString + QUOTE; }
         }
         #endregion
 
