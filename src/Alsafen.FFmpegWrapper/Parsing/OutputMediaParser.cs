@@ -8,7 +8,7 @@ namespace Alsafen.FFmpegWrapper.Parsing
 	public class OutputMediaParser : ADataMultilineParser<MediaData>
 	{
 		const string SEARCH_START = @"^Output #(\d+), ([\w\-\.]+), to '(.*)':$";
-		const string SEARCH_STREAM = @"^    Stream #\d+\.(\d+)(\[0x\d+\]|\(\w+\))?: (Audio|Video): (.*)$";
+		const string SEARCH_STREAM = @"^    Stream #\d+\.(\d+)(\[0x[0-9a-f]+\]|\(\w+\))?: (Audio|Video): (.*)$";
 		OutputData _Output;
 
 		public override bool TryParse(string output)
