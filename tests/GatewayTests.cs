@@ -43,6 +43,11 @@ namespace Alsafen.Tests
             return GetSingleEntryModel("ItemsByColour", new NameValue("colour", colour));
         }
 
+        public Item Take(int shelf, int slot)
+        {
+            return GetSingleEntryModel("TakeItem", new NameValue("shelf", shelf), new NameValue("slot", slot));
+        }
+
         public static bool ToBoolean(DataTable dataTable)
         {
             return ScalarDataTableToBoolean(dataTable);
@@ -66,10 +71,14 @@ namespace Alsafen.Tests
                 "DROP VIEW IF EXISTS ItemName",
                 "DROP TABLE IF EXISTS Item",
                 "DROP PROCEDURE IF EXISTS ItemsByColour",
+                "DROP PROCEDURE IF EXISTS TakeItem",
+                "DROP TABLE IF EXISTS ItemTaken",
+                "CREATE TABLE ItemTaken (Shelf INT NOT NULL, Slot INT NOT NULL, PRIMARY KEY (Shelf, Slot))",
                 "CREATE TABLE Item (Shelf INT NOT NULL, Slot INT NOT NULL, Name VARCHAR(50), Colour VARCHAR(50), PRIMARY KEY (Shelf, Slot))",
                 "INSERT INTO Item VALUES (1, 1, 'apple', 'red'), (1, 2, 'cherry', 'red'), (2, 1, 'lime', 'green'), (2, 2, 'plum', 'o''dark'), (3, 1, 'pear', NULL)",
                 "CREATE VIEW ItemName AS SELECT Name FROM Item",
-                "CREATE PROCEDURE ItemsByColour(IN wantedColour VARCHAR(50)) SELECT * FROM Item WHERE Colour = wantedColour ORDER BY Shelf, Slot"
+                "CREATE PROCEDURE ItemsByColour(IN wantedColour VARCHAR(50)) SELECT * FROM Item WHERE Colour = wantedColour ORDER BY Shelf, Slot",
+                "CREATE PROCEDURE TakeItem(IN wantedShelf INT, IN wantedSlot INT) BEGIN INSERT INTO ItemTaken VALUES (wantedShelf, wantedSlot); SELECT * FROM Item WHERE Shelf = wantedShelf AND Slot = wantedSlot; END"
             })
                 connector.ExecuteQuery(statement);
         }
@@ -104,6 +113,9 @@ namespace Alsafen.Tests
             Assert.Equal("lime", gateway.GetSingleByColour("green").Name);
             Assert.Throws<EntryNotFoundException>(() => gateway.GetSingleByColour("blue"));
             Assert.Throws<TooManyEntriesFoundException>(() => gateway.GetSingleByColour("red"));
+
+            // the procedure runs once: a second run would insert the taken item again
+            Assert.Equal("lime", gateway.Take(2, 1).Name);
         }
 
         [Fact]

@@ -16,17 +16,18 @@ namespace Alsafen.Data.Gateway.Generic
 			{
 				if (entryModelPrimaryFields == null)
 				{
-					entryModelPrimaryFields = new List<System.Reflection.FieldInfo>();
+					List<System.Reflection.FieldInfo> primaryFields = new List<System.Reflection.FieldInfo>();
 					DataTable pkFieldNames = this.Connector.GetPrimaryKeys(TableName).Tables[0];
 					foreach (DataRow pkFieldName in pkFieldNames.Rows)
 					{
 						string fieldName = (string)pkFieldName["COLUMN_NAME"];
 						System.Reflection.FieldInfo field = _entryModelFields.Find(f => string.Compare(f.Name, fieldName, true) == 0);
-						entryModelPrimaryFields.Add(field);
+						primaryFields.Add(field);
 					}
 
-					if (entryModelPrimaryFields.Count == 0)
+					if (primaryFields.Count == 0)
 						throw new Exception("Could not detect any primary fields for entry model " + TableName);
+					entryModelPrimaryFields = primaryFields;
 				}
 				return entryModelPrimaryFields;
 			}
@@ -84,22 +85,13 @@ namespace Alsafen.Data.Gateway.Generic
                 throw new ArgumentException("StoredProcedureName must not be null or an empty string");
 
             DataSet entryModelsDataSet = Connector.ExecuteStoredProcedure(storedProcedureName, parameters);
-            if (entryModelsDataSet.Tables.Count == 1)
-            {
-                DataTable entryModelsDataTable = Connector.ExecuteStoredProcedure(storedProcedureName, parameters).Tables[0];
-                List<EntryModel> entryModels = new List<EntryModel>();
+            List<EntryModel> entryModels = new List<EntryModel>();
 
+            foreach (DataTable entryModelsDataTable in entryModelsDataSet.Tables)
                 foreach (DataRow row in entryModelsDataTable.Rows)
                     entryModels.Add(ParseEntryModel(row));
 
-                return entryModels;
-            }
-            else if (entryModelsDataSet.Tables.Count > 1)
-            {
-                return new List<EntryModel>();
-            }
-
-            return null;
+            return entryModels;
         }
 
         protected EntryModel GetSingleEntryModel(string procedureName, params NameValue[] parameters)
